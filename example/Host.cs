@@ -12,8 +12,9 @@ public class Host
 {
 	public Host ()
 	{
-		//a fresh install
+		//a fresh install and run
 		PlayerPrefs.DeleteAll ();
+		GameManager.Instance.resetValues ();
 		Engine.quit = false;
 		//the ad SDK's settings
 		var ads = ConsoliAds.Instance;
@@ -173,6 +174,7 @@ public class Host
 		Btn ("Restore", menu.gameObject, menu, "restoreButtonPressed");
 		menu.exitDialog = Dialog ("ExitDialog", menu, "ExitYes", "exitYes", "ExitNo", "exitNo");
 		menu.helpScreen = Obj ("HelpScreen");
+		Btn ("CloseHelp", menu.helpScreen, menu, "cancelHelp");
 		menu.rateDialog = Dialog ("RatingDialog", menu, "Rate", "rateYes", "Later", "rateLater", "No", "rateNo");
 		menu.rateDialog.AddComponent<Rating> ();
 		var levels = Add<LevelSelection> ("LevelSelection");

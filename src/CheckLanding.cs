@@ -19,6 +19,7 @@ public class CheckLanding : MonoBehaviour {
 		// still running.
 		if (GameManager.Instance.isGameCompleted == false && GameManager.Instance.isGameOver == false && col.gameObject.name.Contains ("Road")) {			
 			Debug.Log("Land Here");
+			GameManager.Instance.isGameCompleted = true;
 		}
 	}
 

@@ -108,6 +108,9 @@ public class GameLogic : MonoBehaviour
 					GameObject.Find("NextLevel").SetActive(false);
 				}
 
+				//unlock the next level
+				Preferences.Instance.LevelUnlock = System.Math.Max (Preferences.Instance.LevelUnlock, GameManager.Instance.currentLevel + 1);
+
 				//show ad on level complete
 				ConsoliAds.Instance.ShowAd(4);
 

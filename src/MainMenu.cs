@@ -144,7 +144,11 @@ public class MainMenu : MonoBehaviour {
 		}
 	}
 
-	public void cancelHelp(){}
+	public void cancelHelp()
+	{
+		isExitDialogShown = false;
+		helpScreen.SetActive (false);
+	}
 	void Update () 
 	{	
 		// Escape opens the exit dialog only when no other dialog is marked open.

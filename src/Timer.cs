@@ -55,7 +55,8 @@ public class Timer : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if (!timeOut && !timePause) {
+		// The clock stands still while the game is paused, as under the pause, info and help dialogs.
+		if (!timeOut && !timePause && !GameManager.Instance.isPause) {
 			TimeF ();
 		}
 	}

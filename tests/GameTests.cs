@@ -180,6 +180,77 @@ public class GameTests
 	}
 
 	[Fact]
+	public void MenuHelpOpensAndCloses ()
+	{
+		Run ("click Help");
+		Assert.True (Shown ("HelpScreen"));
+		Run ("click CloseHelp", "click Play");
+		Assert.False (Shown ("HelpScreen"));
+		Assert.True (Shown ("LevelSelection"));
+	}
+
+	[Fact]
+	public void TimerCountsDownOnlyWhileTheGameRuns ()
+	{
+		StartLevel (2);
+		Run ("wait 2");
+		var text = GameObject.Find ("TimerText").GetComponent<Text> ();
+		Assert.Equal ("", text.text);
+		Run ("click CancelHelp");
+		Assert.Equal ("05:30", text.text);
+		Run ("wait 1", "click Pause", "wait 3");
+		Assert.Equal ("05:29", text.text);
+		Run ("click Resume", "wait 1", "send Timer AddTime", "wait 1");
+		Assert.Equal ("05:30", text.text);
+		Run ("load 0");
+		StartLevel (1);
+		Run ("click CancelHelp");
+		Assert.False (Shown ("TimeBg"));
+	}
+
+	[Fact]
+	public void GameOverShowsOnceThreeSecondsAfterTimeRunsOut ()
+	{
+		StartLevel (2);
+		Run ("click CancelHelp", "wait 324");
+		Assert.True (GameManager.Instance.isGameOver);
+		Assert.False (Shown ("GameOverDialog"));
+		var printed = Run ("wait 3.5");
+		Assert.True (Shown ("GameOverDialog") && !Shown ("Minimap"));
+		Assert.True (GameObject.Find ("gameplay_level_fail").GetComponent<AudioSource> ().isPlaying);
+		Assert.Equal (1, Count (printed, "Ad: shown for scene 3"));
+	}
+
+	[Fact]
+	public void LandingCompletesTheLevelAndUnlocksTheNext ()
+	{
+		StartLevel (2);
+		Run ("click CancelHelp", "touch Ring1");
+		var printed = Run ("touch Road", "wait 1");
+		Assert.True (GameManager.Instance.isGameCompleted);
+		Assert.True (Shown ("LevelCompleteDialog") && Shown ("NextLevel") && !Shown ("Minimap"));
+		Assert.True (GameObject.Find ("gameplay_level_complete").GetComponent<AudioSource> ().isPlaying);
+		Assert.False (GameObject.Find ("gameplay_plane_engineidle").GetComponent<AudioSource> ().isPlaying);
+		Assert.Equal (1, Count (printed, "Ad: shown for scene 4"));
+		Assert.Equal (3, Preferences.Instance.LevelUnlock);
+		Assert.Contains ("Scene loaded: GamePlay", Run ("click NextLevel"));
+		Assert.Equal (3, GameManager.Instance.currentLevel);
+		Assert.True (Shown ("Level3") && !GameManager.Instance.isGameCompleted && GameManager.Instance.ringsCount == 0);
+		Run ("click Pause", "click MainMenu", "click Play");
+		Assert.True (GameObject.Find ("Level3").GetComponent<Button> ().enabled);
+	}
+
+	[Fact]
+	public void LastLevelHidesNextLevel ()
+	{
+		StartLevel (6);
+		Run ("click CancelHelp", "touch Road");
+		Assert.True (Shown ("LevelCompleteDialog"));
+		Assert.False (Shown ("NextLevel"));
+		Assert.Equal (7, Preferences.Instance.LevelUnlock);
+	}
+
+	[Fact]
 	public void RestartAndMainMenuResetTheRound ()
 	{
 		StartLevel (2);
