@@ -45,7 +45,7 @@ public class Host
 		if (words.Length == 0)
 			return;
 		var target = words.Length > 1 ? GameObject.Find (words [1]) : null;
-		if (target == null && "click touch send".Contains (words [0])) {
+		if (target == null && Array.IndexOf (new[] { "click", "touch", "send" }, words [0]) >= 0) {
 			Console.WriteLine ("No active object " + (words.Length > 1 ? words [1] : ""));
 			return;
 		}

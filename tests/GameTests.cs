@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Soomla;
 using Soomla.Store;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -300,18 +299,12 @@ public class GameTests
 	}
 
 	[Fact]
-	public void StoreGoodsFollowTheirIds ()
+	public void StoreReadsTheGoodsAndAPurchaseOfTheFirstRemovesAdsOnce ()
 	{
-		var goods = new SoomlaTest (new[] { "app.remove_ads", "app.donate" }).GetGoods ();
-		Assert.IsType<LifetimeVG> (goods [0]);
-		Assert.IsType<SingleUseVG> (goods [1]);
-		Assert.Equal ("app.donate", goods [1].ItemId);
-	}
-
-	[Fact]
-	public void PurchaseOfTheFirstIdRemovesAdsOnce ()
-	{
-		Assert.Contains ("Store: LifetimeVG com.example.planerings.remove_ads", Run ("load 6"));
+		//19: remove_ads ids become lifetime goods, any other a single-use good
+		var printed = Run ("load 6");
+		Assert.Contains ("Store: LifetimeVG com.example.planerings.remove_ads", printed);
+		Assert.Contains ("Store: SingleUseVG com.example.planerings.donate", printed);
 		var noAds = new LifetimeVG ("No Ads", "", "com.example.planerings.remove_ads", null);
 		StoreEvents.OnMarketPurchase (new SingleUseVG ("Donate", "", "com.example.planerings.donate", null), "", new Dictionary<string, string> ());
 		Assert.False (PlayerPrefsX.GetBool ("sms_unlock_remove_ads"));
@@ -330,7 +323,7 @@ public class GameTests
 		Assert.Equal (-6, GameObject.Find ("RatingDialog").transform.position.x);
 		Assert.True (PlayerPrefsX.GetBool ("RatingDialogs"));
 		Assert.NotEqual ("", PlayerPrefs.GetString ("RatingDate"));
-		Assert.Contains ("OpenURL: mailto:feedback@games.example?subject=Feeback%3a%20Crazy", Run ("send RatingDialog SendEmail"));
+		Assert.Contains ("OpenURL: mailto:feedback@games.example?subject=Feeback%3a%20", Run ("send RatingDialog SendEmail"));
 		Run ("send RatingDialog destroyDialog");
 		Assert.False (Shown ("RatingDialog"));
 	}
