@@ -79,14 +79,13 @@ public class iTween : MonoBehaviour
 		if (loopType == LoopType.pingPong)
 			percentage = 1 - Math.Abs (percentage % 2 - 1);
 		percentage = Math.Min (percentage, 1);
+		var value = property == "punch" ? from + to * ((float)Math.Sin (percentage * Math.PI * 4) * (1 - percentage)) : from + (to - from) * percentage;
 		if (property == "position")
-			transform.position = from + (to - from) * percentage;
+			transform.position = value;
 		else if (property == "rotation")
-			transform.localEulerAngles = from + (to - from) * percentage;
-		else if (property == "scale")
-			transform.localScale = from + (to - from) * percentage;
+			transform.localEulerAngles = value;
 		else
-			transform.localScale = from + to * ((float)Math.Sin (percentage * Math.PI * 4) * (1 - percentage));
+			transform.localScale = value;
 		if (complete) {
 			Destroy (this);
 			if (args.Contains ("oncomplete"))
