@@ -92,7 +92,7 @@ public class GameLogic : MonoBehaviour
 			//level complete dialog
 			levelCompleteDialog.SetActive(true);
 			// This block runs every frame while the level is complete; the playSound flag limits
-			// the music, the button hiding and the ad to the first frame.
+			// the music, the button hiding, the ad and its log to the first frame.
 			minimap.SetActive(false);
 			GameObject.Find ("gameplay_plane_engineidle").GetComponent<AudioSource> ().Stop ();
 			//check for single time first
@@ -113,6 +113,7 @@ public class GameLogic : MonoBehaviour
 
 				//show ad on level complete
 				ConsoliAds.Instance.ShowAd(4);
+				ConsoliAds.Instance.LogScreen("On Level Complete");
 
 
 
@@ -124,8 +125,6 @@ public class GameLogic : MonoBehaviour
 
 			}
 		}
-		// This logging call runs every frame, not only on level completion.
-		ConsoliAds.Instance.LogScreen("On Level Complete");
 	}
 
 	public void hideHelpImage(){

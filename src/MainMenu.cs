@@ -135,10 +135,11 @@ public class MainMenu : MonoBehaviour {
 		GameObject.Find ("mainmenu_play_button").GetComponent<AudioSource>().Play ();
 		if (!isExitDialogShown) 
 		{
-			// The same button toggles the help screen open and closed.
+			// The same button toggles the help screen open and closed; it does nothing while the
+			// exit or rate dialog is open.
 			isExitDialogShown = true;
 			helpScreen.SetActive (true);
-		} else {
+		} else if (helpScreen.activeSelf) {
 			isExitDialogShown = false;
 			helpScreen.SetActive (false);				
 		}

@@ -40,8 +40,7 @@ public class SelectionScript : MonoBehaviour
 	void Update ()
 	{
 		if (Application.platform == RuntimePlatform.Android) {
-			// GetKey is true on every held frame, so the load can be requested more than once.
-			if (Input.GetKey (KeyCode.Escape)) {
+			if (Input.GetKeyDown (KeyCode.Escape)) {
 				Application.LoadLevel (0);
 			}
 		}

@@ -74,9 +74,9 @@ public class Timer : MonoBehaviour
 
 	public void TimeF ()
 	{
-		// At zero seconds a minute is borrowed, e.g. 3:00 becomes 2:59.
-		if (seconds == 0) {
-			//when time is 0 sec refresh the second to 59 and minus 1 from mins
+		// Below zero seconds a minute is borrowed, so the tick after 3:00 shows 2:59.
+		if (seconds < 0) {
+			//when time is below 0 sec refresh the second to 59 and minus 1 from mins
 			seconds = 59;
 			if (mins > 0) {
 				mins--;
@@ -102,8 +102,8 @@ public class Timer : MonoBehaviour
 		if ((Time.time - lastUpdate) >= 1) {
 			lastUpdate = Time.time;
 			seconds--;
-			// Time runs out when the clock reaches 0:00, which ends the game.
-			if (mins == 0 && seconds == 0) {
+			// Time runs out on the tick that shows 0:00, which ends the game.
+			if (mins == 0 && seconds < 0) {
 				seconds = 0;
 				timeOut = true;
 				//game over

@@ -143,6 +143,8 @@ public class GameTests
 		Assert.True (GameManager.Instance.isPause);
 		Assert.Contains ("Ad: banner hidden", printed);
 		Assert.Equal (2, GameManager.Instance.selectedMode);
+		Run ("click CancelHelp", "wait 1");
+		Assert.Equal ("On GamePlay", ConsoliAds.Instance.screenName);
 		Run ("load 0", "click Play", "click Level1");
 		Assert.True (Shown ("HelpScreen"));
 		Run ("click HelpScreen");
@@ -211,7 +213,7 @@ public class GameTests
 	public void GameOverShowsOnceThreeSecondsAfterTimeRunsOut ()
 	{
 		StartLevel (2);
-		Run ("click CancelHelp", "wait 324");
+		Run ("click CancelHelp", "wait 330");
 		Assert.True (GameManager.Instance.isGameOver);
 		Assert.False (Shown ("GameOverDialog"));
 		var printed = Run ("wait 3.5");
@@ -231,6 +233,7 @@ public class GameTests
 		Assert.True (GameObject.Find ("gameplay_level_complete").GetComponent<AudioSource> ().isPlaying);
 		Assert.False (GameObject.Find ("gameplay_plane_engineidle").GetComponent<AudioSource> ().isPlaying);
 		Assert.Equal (1, Count (printed, "Ad: shown for scene 4"));
+		Assert.Equal ("On Level Complete", ConsoliAds.Instance.screenName);
 		Assert.Equal (3, Preferences.Instance.LevelUnlock);
 		Assert.Contains ("Scene loaded: GamePlay", Run ("click NextLevel"));
 		Assert.Equal (3, GameManager.Instance.currentLevel);
