@@ -10,8 +10,8 @@ public class MainMenu : MonoBehaviour {
 	public GameObject levelSelection;
 	//GameObject for help screen
 	public GameObject helpScreen;
-	//bool to show exit dialog one at a time
-	bool isExitDialogShown = false;
+	//set while the exit, help or rate dialog is open, so one shows at a time
+	bool isDialogShown = false;
 	// Use this for initialization
 	void Start ()
 	{
@@ -39,7 +39,7 @@ public class MainMenu : MonoBehaviour {
 			yield return new WaitForSeconds (0.1f);
 			// This flag blocks play, rate and a second exit dialog while any dialog is open, and
 			// is shared by the exit, help and rate dialogs.
-			isExitDialogShown = true;
+			isDialogShown = true;
 			//show rate dialog
 			rateDialog.SetActive (true);
 		}
@@ -48,7 +48,7 @@ public class MainMenu : MonoBehaviour {
 
 	public void rateUs()
 	{
-		if (!isExitDialogShown) 
+		if (!isDialogShown) 
 		{
 			GameObject.Find ("mainmenu_play_button").GetComponent<AudioSource>().Play ();
 			if(ConsoliAds.Instance.platform == Platform.Google)
@@ -66,7 +66,7 @@ public class MainMenu : MonoBehaviour {
 	public void rateYes()
 	{
 				GameObject.Find ("mainmenu_play_button").GetComponent<AudioSource>().Play ();
-				isExitDialogShown = false;
+				isDialogShown = false;
 				rateDialog.SetActive (false);
 				if(ConsoliAds.Instance.platform == Platform.Google)
 				{
@@ -105,7 +105,7 @@ public class MainMenu : MonoBehaviour {
 		string subject = MyEscapeURL("Feedback: " + ConsoliAds.Instance.productName + " |" + ConsoliAds.Instance.bundleVersion + " |" + Market);
 		string body = MyEscapeURL("");
 		Application.OpenURL("mailto:" + email + "?subject=" + subject + "&body=" + body);
-				isExitDialogShown = false;
+				isDialogShown = false;
 				rateDialog.SetActive (false);
 
 	}
@@ -113,14 +113,14 @@ public class MainMenu : MonoBehaviour {
 	public void rateLater()
 	{
 				GameObject.Find ("mainmenu_play_button").GetComponent<AudioSource>().Play ();
-				isExitDialogShown = false;
+				isDialogShown = false;
 				rateDialog.SetActive (false);
 
 	}
 
 	public void playBtn()
 	{
-		if (!isExitDialogShown) 
+		if (!isDialogShown) 
 		{
 			GameObject.Find ("mainmenu_play_button").GetComponent<AudioSource>().Play ();
 			levelSelection.SetActive (true);
@@ -133,29 +133,29 @@ public class MainMenu : MonoBehaviour {
 	{
 
 		GameObject.Find ("mainmenu_play_button").GetComponent<AudioSource>().Play ();
-		if (!isExitDialogShown) 
+		if (!isDialogShown) 
 		{
 			// The same button toggles the help screen open and closed; it does nothing while the
 			// exit or rate dialog is open.
-			isExitDialogShown = true;
+			isDialogShown = true;
 			helpScreen.SetActive (true);
 		} else if (helpScreen.activeSelf) {
-			isExitDialogShown = false;
+			isDialogShown = false;
 			helpScreen.SetActive (false);				
 		}
 	}
 
 	public void cancelHelp()
 	{
-		isExitDialogShown = false;
+		isDialogShown = false;
 		helpScreen.SetActive (false);
 	}
 	void Update () 
 	{	
 		// Escape opens the exit dialog only when no other dialog is marked open.
-		if(Input.GetKeyDown(KeyCode.Escape) && !isExitDialogShown)
+		if(Input.GetKeyDown(KeyCode.Escape) && !isDialogShown)
 		{			
-			isExitDialogShown = true;
+			isDialogShown = true;
 			//show exit dialog
 			exitDialog.SetActive (true);
 			GameObject.Find ("mainmenu_play_button").GetComponent<AudioSource>().Play ();
@@ -166,7 +166,7 @@ public class MainMenu : MonoBehaviour {
 	public void exitNo()
 	{
 		GameObject.Find ("mainmenu_play_button").GetComponent<AudioSource>().Play ();
-		isExitDialogShown = false;
+		isDialogShown = false;
 		//hide exit dialog
 		exitDialog.SetActive (false);
 	}
