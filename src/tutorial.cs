@@ -8,7 +8,7 @@ public class tutorial : MonoBehaviour
 	public GameObject[] buttons;
 	public GameObject[] tutPopups;
 	int count = 0;
-	bool isItemClicked;
+	bool isPopupShown;
 
 	// Use this for initialization
 	void Start ()
@@ -43,7 +43,7 @@ public class tutorial : MonoBehaviour
 				tutPopups [count].transform.localPosition = new Vector3 (0, 0, 0);
 				tutPopups [count].GetComponent<RectTransform> ().localPosition = new Vector3 (-80, 0, 0);
 				// Lets onButtonUp hide a hint and disable a callback only while a hint is showing.
-				isItemClicked = true;
+				isPopupShown = true;
 			}
 		}
 	}
@@ -62,9 +62,9 @@ public class tutorial : MonoBehaviour
 
 	public void onButtonUp ()
 	{
-		if (isItemClicked) {
+		if (isPopupShown) {
 			
-			isItemClicked = false;
+			isPopupShown = false;
 			// Silences only the persistent onButtonUp listener on PointerClick, so pressing this
 			// button again cannot advance the tutorial; its other listeners keep running.
 			SetEventTriggerState (buttons [count].gameObject.GetComponent<EventTrigger> (), EventTriggerType.PointerClick, "onButtonUp", UnityEventCallState.Off);
