@@ -15,7 +15,7 @@ public class SoomlaFoo : MonoBehaviour {
 	/// when its id matches purchaseIDs[0].
 	/// </summary>
 	public string[] purchaseIDs;//array of purchase ids
-	string s = "<nothing>";
+	string eventLog = "<nothing>";
 	
 	
 	
@@ -38,12 +38,12 @@ public class SoomlaFoo : MonoBehaviour {
 	
 	public void OnMarketPurchaseStarted(PurchasableVirtualItem pvi) {
 		Debug.Log("OnMarketPurchaseStarted: " + pvi.ItemId);
-		s += "OnMarketPurchaseStarted: " + pvi.ItemId;
+		eventLog += "OnMarketPurchaseStarted: " + pvi.ItemId;
 	}
 	
 	public void OnItemPurchaseStarted(PurchasableVirtualItem pvi) {
 		Debug.Log("OnItemPurchaseStarted: " + pvi.ItemId);
-		s += "OnItemPurchaseStarted: " + pvi.ItemId;
+		eventLog += "OnItemPurchaseStarted: " + pvi.ItemId;
 	}
 	
 	public void OnMarketPurchase(PurchasableVirtualItem pvi, string item, Dictionary<string, string> parameters) {
@@ -56,25 +56,25 @@ public class SoomlaFoo : MonoBehaviour {
 			Debug.Log ("Test Purchased Successfully !");								
 		}
 		
-		// s only gathers event text and is never read here.
-		s += "OnMarketPurchase: " + pvi.ItemId;
+		// eventLog only gathers event text and is never read here.
+		eventLog += "OnMarketPurchase: " + pvi.ItemId;
 	}
 	
 	
 	public void OnItemPurchased(PurchasableVirtualItem pvi, string item) {
 		Debug.Log("OnItemPurchased: " + pvi.ItemId);
 		
-		s += "OnItemPurchased: " + pvi.ItemId;
+		eventLog += "OnItemPurchased: " + pvi.ItemId;
 	}
 	
 	public void OnStoreControllerInitialized() {
 		Debug.Log("OnStoreControllerInitialized");
-		s += "OnStoreControllerInitialized";
+		eventLog += "OnStoreControllerInitialized";
 	}
 	
 	public void OnUnexpectedErrorInStore( string err ) {
 		Debug.Log("OnUnexpectedErrorInStore" + err);
-		s += "OnUnexpectedErrorInStore" + err;
+		eventLog += "OnUnexpectedErrorInStore" + err;
 	}
 	
 	
