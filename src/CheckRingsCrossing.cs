@@ -28,7 +28,7 @@ public class CheckRingsCrossing : MonoBehaviour
 			Debug.Log ("total Rings : " + GameManager.Instance.ringsCount);
 			// The first child must carry the minimap marker; it is removed at once so the minimap
 			// clears before the ring itself goes.
-			transform.gameObject.transform.GetChild (0).GetComponent<bl_MiniMapItem> ().DestroyItem (true);
+			transform.GetChild (0).GetComponent<bl_MiniMapItem> ().DestroyItem (true);
 			Debug.Log ("cleared");
 			Destroy(gameObject,0.5f);
 		}
