@@ -13,8 +13,6 @@ public class LevelSelection : MonoBehaviour
 	void Start () 
 	{
 		thisaudio = this.gameObject.GetComponent<AudioSource>();
-		//total global score
-		int score = Preferences.Instance.Score;
 		// unlock a lock pictures
 		for (int i =0; i<selectionButtons.Count; i++) {
 			if (i < Preferences.Instance.LevelUnlock) {

@@ -13,11 +13,6 @@ public class Preferences
 		set { PlayerPrefs.SetInt ("Level", value); }
 	}
 
-	//total global score
-	public int Score {
-		get { return PlayerPrefs.GetInt ("Score", 0); }
-	}
-
 	// Count of unlocked levels, kept under the track counter that LockInApps seeds, so the level
 	// selection and the track selection read one count.
 	public int LevelUnlock {
