@@ -10,7 +10,7 @@ public class MainMenu : MonoBehaviour {
 	public GameObject levelSelection;
 	//GameObject for help screen
 	public GameObject helpScreen;
-	//set while the exit, help or rate dialog is open, so one shows at a time
+	//bool to show one dialog at a time
 	bool isDialogShown = false;
 	// Use this for initialization
 	void Start ()
